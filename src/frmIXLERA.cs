@@ -11,6 +11,8 @@ using System.Threading;
 using System.Reflection;
 using System.IO;
 using GpsBabelCmd;
+using System.Globalization;
+using OSGeo.OSR;
 
 namespace ixlera
 {
@@ -1088,6 +1090,577 @@ namespace ixlera
                 }
             }
             return "";
+        }
+        public enum GUI_Status { Connected, Start_Real_Time, Stop_Real_Time }
+
+        public enum ProjectTable { Project, AutoDetect }
+
+        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
+        // One column set serves every grid: field name and alias (the header written to text files).
+        private static readonly string[,] m_columns = {
+            { "type", "Type" }, { "ident", "Name" }, { "lat", "Latitude" }, { "long", "Longitude" },
+            { "y_proj", "Northing" }, { "x_proj", "Easting" }, { "altitude", "Altitude" }, { "depth", "Depth" },
+            { "temp", "Temperature" }, { "ltime", "Local Time" }, { "time", "UTC Time" }, { "model", "Model" },
+            { "filename", "File Name" }, { "dir", "Direction" }, { "pdop", "PDOP" }, { "comment", "Comment" } };
+
+        private clsGpsBabel m_gpsBC = new clsGpsBabel();
+        private TabPage recentTab;
+        private string img1 = "", img2 = "", img3 = "";
+        private Form m_waitForm;
+        private RealTimeLayer m_realTimeLayer;
+        private GType m_recordType;
+        private frmImageLinking m_imageLinking;
+
+        public frmIXLERA()
+        {
+            InitializeComponent();
+            foreach (DataGridView dgv in DataGridView_GetAll())
+            {
+                for (int i = 0; i < m_columns.GetLength(0); i++)
+                {
+                    dgv.Columns.Add(new Project.DataGridViewGPSColumn(m_columns[i, 0], m_columns[i, 1]));
+                }
+            }
+            recentTab = tpWaypoint;
+            Project.m_frmIXLERA = this;
+            Project.m_dgvWaypoints = dgvWaypoints;
+            Project.m_dgvRealTime = dgvRealTime;
+            GPS_SetStatus();
+        }
+
+        private DataGridView[] DataGridView_GetAll()
+        {
+            return new DataGridView[] { dgvWaypoints, dgvTracks, dgvRoutes, dgvRealTime };
+        }
+
+        /// <summary>The grid of the selected tab.</summary>
+        public DataGridView DataGridView_GetActive()
+        {
+            return tabData.SelectedTab.Controls.OfType<DataGridView>().First();
+        }
+
+        public void DataGridView_SetActive(DataGridView dgv)
+        {
+            tabData.SelectTab((TabPage)dgv.Parent);
+        }
+
+        /// <summary>Empties one grid, or all four when dgv is null.</summary>
+        public void DataGridView_ClearTable(DataGridView dgv)
+        {
+            foreach (DataGridView grid in dgv == null ? DataGridView_GetAll() : new DataGridView[] { dgv })
+            {
+                grid.Rows.Clear();
+            }
+        }
+
+        /// <summary>Shows the grid's tab, which becomes the recent tab, and its record count.</summary>
+        public void DataGridView_RefreshTable(DataGridView dgv)
+        {
+            recentTab = (TabPage)dgv.Parent;
+            tabData.SelectTab(recentTab);
+            dgv.ClearSelection();
+            tsProgressBar.Value = 0;
+            tsslStatusBar1.Text = (dgv.Rows.Count - (dgv.AllowUserToAddRows ? 1 : 0)) + " records";
+        }
+
+        /// <summary>The grid's columns in display order.</summary>
+        public ArrayList DataGridView_Columns_Get(DataGridView dgv)
+        {
+            return new ArrayList(dgv.Columns.OfType<Project.DataGridViewGPSColumn>().OrderBy(c => c.DisplayIndex).ToArray());
+        }
+
+        /// <summary>Indices of the selected rows, ascending; every row when none is selected.</summary>
+        public List<int> DataGridView_Selection_Get(DataGridView dgv)
+        {
+            List<int> rows = dgv.SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Index).OrderBy(i => i).ToList();
+            return rows.Count > 0 ? rows : Enumerable.Range(0, dgv.Rows.Count).ToList();
+        }
+
+        /// <summary>Names the track rows ACTIVE LOG, so that a Garmin unit takes them as its log.</summary>
+        private void DataGridView_SetActiveLog()
+        {
+            foreach (DataGridViewRow row in dgvTracks.Rows)
+            {
+                if (!row.IsNewRow) row.Cells["ident"].Value = "ACTIVE LOG";
+            }
+        }
+
+        private void DataGridView_SelectionChanged(object sender, EventArgs e)
+        {
+            if (m_imageLinking == null || m_imageLinking.IsDisposed || !m_imageLinking.Visible) return;
+            foreach (DataGridViewRow row in ((DataGridView)sender).SelectedRows)
+            {
+                if (!row.IsNewRow) m_imageLinking.Calibration_UpdateDate(Convert.ToString(row.Cells["ltime"].Value), Project.DateType.GPS);
+            }
+        }
+
+        private void Status_Set(bool busy)
+        {
+            Cursor.Current = busy ? Cursors.WaitCursor : Cursors.Default;
+            menuStrip1.Enabled = !busy;
+        }
+
+        /// <summary>Enables the menu items that fit the unit and the real-time state.</summary>
+        private void GUI_Set(GUI_Status status)
+        {
+            bool connected = Project.currentGPS != null && Project.currentGPS.isValid;
+            bool tracking = status == GUI_Status.Start_Real_Time || (status == GUI_Status.Connected && tsmiRealTimeTrackingStop.Enabled);
+            foreach (ToolStripMenuItem item in new ToolStripMenuItem[] { waypointToolStripMenuItem, trackToolStripMenuItem, routeToolStripMenuItem, tsmiDownloadAllData, tsmiUploadAll, tsmiRealTimeTrackingStart })
+            {
+                item.Enabled = connected && !tracking;
+            }
+            tsmiRealTimeTrackingStop.Enabled = tracking;
+            tsmiRecordPoints.Enabled = tsmiRecordLine.Enabled = tsmiRecordPolygon.Enabled = tracking && m_realTimeLayer == null;
+            tsmiRecordStop.Enabled = m_realTimeLayer != null;
+        }
+
+        /// <summary>Shows the current unit, or none, in the status bar.</summary>
+        private void GPS_SetStatus()
+        {
+            if (Project.currentGPS != null && Project.currentGPS.isValid)
+                tsslConnected.Text = Project.currentGPS.GPSBrand + " " + Project.currentGPS.GPSDescription + " (" + Project.currentGPS.GPSPort + ")";
+            else
+                tsslConnected.Text = "No GPS connected";
+            GUI_Set(GUI_Status.Connected);
+        }
+
+        public bool DriveIsReady(DriveInfo drive)
+        {
+            try
+            {
+                return drive.IsReady && Directory.Exists(drive.Name);
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The valid units of brand on port: a drive folder, "DEVICE" (an MTP device), or a USB or
+        /// serial port asked through gpsbabel.
+        /// </summary>
+        public ArrayList GPS_Get(string brand, string port, PortableDevice pd = null)
+        {
+            ArrayList alGPS = new ArrayList();
+            clsGPS gps = null;
+            try
+            {
+                if (port == "DEVICE")
+                {
+                    Hashtable files = pd.File_GetFileNames("Internal Storage/GARMIN/GarminDevice.xml", "xml");
+                    foreach (string name in files.Keys)
+                    {
+                        if (pd.File_DownloadFromDevice((PortableDeviceFile)files[name], Project.miscFolderPath))
+                            gps = new clsGPS(Project.miscFolderPath + "\\" + name, pd.DeviceId, pd);
+                    }
+                }
+                else if (port != "" && Directory.Exists(port))
+                {
+                    // clsGPS appends file names to the drive, which needs its trailing separator.
+                    gps = new clsGPS(port.EndsWith("\\") || port.EndsWith("/") ? port : port + "\\");
+                }
+                else
+                {
+                    m_gpsBC.Execute("-w -i " + brand.ToLower() + ",get_posn -f " + port + " -o gpx -F -", 5000, false);
+                    if (m_gpsBC.ResultString.Contains("<wpt"))
+                        gps = new clsGPS(brand.ToUpper() + " unit", port, brand.ToLower());
+                }
+            }
+            catch (Exception e)
+            {
+                Project.LogFile_Write(e.Source + " - " + e.Message + " - " + MethodBase.GetCurrentMethod().Name, true, "", true);
+            }
+            if (gps != null && gps.isValid)
+            {
+                alGPS.Add(gps);
+            }
+            return alGPS;
+        }
+
+        /// <summary>The "please wait" window, run on its own thread.</summary>
+        private void WaitForm_Start()
+        {
+            Form form = new Form();
+            form.Text = "Please Wait...";
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.ControlBox = false;
+            form.ShowInTaskbar = false;
+            form.StartPosition = FormStartPosition.CenterScreen;
+            form.ClientSize = new System.Drawing.Size(222, 74);
+            int left = 5;
+            foreach (string name in new string[] { img1, img2, img3 })
+            {
+                // Blank placeholder pictures, named after the images they stand for.
+                PictureBox pbx = new PictureBox();
+                pbx.Name = name;
+                pbx.Image = new System.Drawing.Bitmap(64, 64);
+                pbx.SetBounds(left, 5, 64, 64);
+                pbx.BorderStyle = BorderStyle.FixedSingle;
+                form.Controls.Add(pbx);
+                left += 72;
+            }
+            form.Load += delegate { lock (this) m_waitForm = form; };
+            Application.Run(form);
+        }
+
+        private void WaitForm_Stop()
+        {
+            Form form;
+            lock (this)
+            {
+                form = m_waitForm;
+                m_waitForm = null;
+            }
+            if (form != null)
+            {
+                form.BeginInvoke(new MethodInvoker(form.Close));
+            }
+        }
+
+        /// <summary>
+        /// An open or save dialog over the program's file types. Sets fileType (GDAL driver name,
+        /// or the text type's name), makes that type the default, and on save to an existing file
+        /// asks whether to append. Cancel gives no files.
+        /// </summary>
+        public string[] File_PromptForFiles(ref bool append, ref string fileType, bool open)
+        {
+            string filter = "";
+            foreach (clsFileType myFileType in Project.m_fileTypes.FileType_Array)
+            {
+                filter += (filter == "" ? "" : "|") + myFileType.Name + " (*." + myFileType.Extension + ")|*." + myFileType.Extension;
+            }
+            FileDialog dialog = open ? (FileDialog)openFileDialog1 : saveFileDialog1;
+            dialog.Filter = filter;
+            dialog.FilterIndex = Project.m_fileTypes.FileType_Array.IndexOf(Project.m_fileTypes.DefaultFileType) + 1;
+            dialog.FileName = "";
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+            {
+                return new string[0];
+            }
+
+            clsFileType chosen = (clsFileType)Project.m_fileTypes.FileType_Array[dialog.FilterIndex - 1];
+            Project.m_fileTypes.DefaultFileType = chosen;
+            fileType = chosen.GDALType;
+            append = false;
+            if (!open && File.Exists(dialog.FileName))
+            {
+                DialogResult dr = MessageBox.Show(this, Path.GetFileName(dialog.FileName) + " exists.  Append to it (Yes) or overwrite it (No)?", "Save To File", MessageBoxButtons.YesNoCancel);
+                if (dr == DialogResult.Cancel)
+                {
+                    return new string[0];
+                }
+                append = dr == DialogResult.Yes;
+            }
+            return dialog.FileNames;
+        }
+
+        /// <summary>Loads each file by its type: SonarViewer, delimited text, or through GDAL.</summary>
+        public void File_Load(string[] files, string fileType, bool append)
+        {
+            clsFileType myFileType = Project.m_fileTypes.FileType_Get(fileType);
+            foreach (string file in files)
+            {
+                if (fileType == clsFileTypes.SonarViewer)
+                {
+                    SonarViewer_CSV_LoadFromFile(file, append);
+                }
+                else if (myFileType.Delimiter != "")
+                {
+                    Text_LoadFromFile(file, append);
+                }
+                else if (Project.m_GdalCommand.LoadFileToTable(null, file, new ArrayList(), fileType))
+                {
+                    Projection_ProjectTable(null, ProjectTable.Project);
+                    Time_Calculate(null, true);
+                }
+            }
+        }
+
+        /// <summary>Saves the active grid as delimited text or GPX.</summary>
+        public void File_Save(string file, string fileType, bool append)
+        {
+            clsFileType myFileType = Project.m_fileTypes.FileType_Get(fileType);
+            if (myFileType.Delimiter != "")
+            {
+                Text_SaveToFile(file, DataGridView_GetActive(), myFileType.Delimiter, append);
+            }
+            else if (fileType == "GPX")
+            {
+                Project.m_GdalCommand.WriteTableToGPX(new ArrayList { DataGridView_GetActive() }, file, false, false, true);
+            }
+            else
+            {
+                Project.MyMessageBox("Saving to " + myFileType.Name + " is not supported", "", this);
+            }
+        }
+
+        private void tsmiLoadFromFile_Click(object sender, EventArgs e)
+        {
+            bool append = false;
+            string fileType = "";
+            File_Load(File_PromptForFiles(ref append, ref fileType, true), fileType, append);
+        }
+
+        private void tsmiSaveToFile_Click(object sender, EventArgs e)
+        {
+            bool append = false;
+            string fileType = "";
+            foreach (string file in File_PromptForFiles(ref append, ref fileType, false))
+            {
+                File_Save(file, fileType, append);
+            }
+        }
+
+        public static bool Cell_TryGetDouble(DataGridViewRow row, string column, out double value)
+        {
+            return double.TryParse(Convert.ToString(row.Cells[column].Value, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
+
+        /// <summary>
+        /// Fills x_proj/y_proj from lat/long in the preference's projection; AutoDetect also fills
+        /// lat/long for rows that have only x/y. dgv null means every grid.
+        /// </summary>
+        public void Projection_ProjectTable(DataGridView dgv, ProjectTable mode)
+        {
+            try
+            {
+                using (SpatialReference geographic = new SpatialReference(""))
+                using (SpatialReference projected = new SpatialReference(""))
+                {
+                    geographic.ImportFromEPSG(4326);
+                    projected.ImportFromEPSG(Project.projection);
+                    using (CoordinateTransformation toProjected = new CoordinateTransformation(geographic, projected))
+                    using (CoordinateTransformation toGeographic = new CoordinateTransformation(projected, geographic))
+                    {
+                        foreach (DataGridView grid in dgv == null ? DataGridView_GetAll() : new DataGridView[] { dgv })
+                        {
+                            foreach (DataGridViewRow row in grid.Rows)
+                            {
+                                double lat, lon, x, y;
+                                if (row.IsNewRow) continue;
+                                if (Cell_TryGetDouble(row, "lat", out lat) && Cell_TryGetDouble(row, "long", out lon))
+                                {
+                                    double[] point = { lon, lat, 0 };
+                                    toProjected.TransformPoint(point);
+                                    row.Cells["x_proj"].Value = Math.Round(point[0], 3);
+                                    row.Cells["y_proj"].Value = Math.Round(point[1], 3);
+                                }
+                                else if (mode == ProjectTable.AutoDetect && Cell_TryGetDouble(row, "x_proj", out x) && Cell_TryGetDouble(row, "y_proj", out y))
+                                {
+                                    double[] point = { x, y, 0 };
+                                    toGeographic.TransformPoint(point);
+                                    row.Cells["long"].Value = Math.Round(point[0], 7);
+                                    row.Cells["lat"].Value = Math.Round(point[1], 7);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Source + " - " + e.Message, MethodBase.GetCurrentMethod().Name);
+                Project.LogFile_Write(e.Source + " - " + e.Message + " - " + MethodBase.GetCurrentMethod().Name, true, "", true);
+            }
+        }
+
+        /// <summary>
+        /// fromUTC fills ltime (this machine's zone) from time (UTC); otherwise time from ltime.
+        /// dgv null means every grid.
+        /// </summary>
+        public void Time_Calculate(DataGridView dgv, bool fromUTC)
+        {
+            foreach (DataGridView grid in dgv == null ? DataGridView_GetAll() : new DataGridView[] { dgv })
+            {
+                foreach (DataGridViewRow row in grid.Rows)
+                {
+                    DateTime time;
+                    string text = row.IsNewRow ? "" : Convert.ToString(row.Cells[fromUTC ? "time" : "ltime"].Value);
+                    DateTimeStyles style = fromUTC ? DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal : DateTimeStyles.AssumeLocal;
+                    if (!DateTime.TryParse(text, CultureInfo.InvariantCulture, style, out time) && !DateTime.TryParse(text, CultureInfo.CurrentCulture, style, out time))
+                        continue;
+                    if (fromUTC)
+                        row.Cells["ltime"].Value = time.ToLocalTime().ToString(TimeFormat);
+                    else
+                        row.Cells["time"].Value = time.ToUniversalTime().ToString(TimeFormat);
+                }
+            }
+        }
+
+        private void tsmiProjectCoordinates_Click(object sender, EventArgs e)
+        {
+            Projection_ProjectTable(DataGridView_GetActive(), ProjectTable.Project);
+        }
+
+        private void tsmiCalculateLocalTime_Click(object sender, EventArgs e)
+        {
+            Time_Calculate(DataGridView_GetActive(), true);
+        }
+
+        private void tsmiCalculateUTCTime_Click(object sender, EventArgs e)
+        {
+            Time_Calculate(DataGridView_GetActive(), false);
+        }
+
+        private void tsmiOpenPort_Click(object sender, EventArgs e)
+        {
+            GPS_FindAll();
+        }
+
+        private void tsmiConnectToDefaultGPS_Click(object sender, EventArgs e)
+        {
+            GPS_FindDefault();
+        }
+
+        private void tsmiWaypointDownload_Click(object sender, EventArgs e)
+        {
+            GPS_Download("waypoint");
+        }
+
+        private void tsmiTrackDownload_Click(object sender, EventArgs e)
+        {
+            GPS_Download("track");
+        }
+
+        private void tsmiRouteDownload_Click(object sender, EventArgs e)
+        {
+            GPS_Download("route");
+        }
+
+        private void tsmiDownloadAllData_Click(object sender, EventArgs e)
+        {
+            GPS_Download("all");
+        }
+
+        private void tsmiWaypointUpload_Click(object sender, EventArgs e)
+        {
+            GPS_Upload(new DataGridView[] { dgvWaypoints });
+        }
+
+        private void tsmiTrackUpload_Click(object sender, EventArgs e)
+        {
+            GPS_Upload(new DataGridView[] { dgvTracks });
+        }
+
+        private void tsmiRouteUpload_Click(object sender, EventArgs e)
+        {
+            GPS_Upload(new DataGridView[] { dgvRoutes });
+        }
+
+        private void tsmiUploadAll_Click(object sender, EventArgs e)
+        {
+            GPS_Upload(new DataGridView[] { dgvWaypoints, dgvTracks, dgvRoutes });
+        }
+
+        private void tsmiRealTimeTrackingStart_Click(object sender, EventArgs e)
+        {
+            GPS_StartRealTime();
+        }
+
+        private void tsmiRealTimeTrackingStop_Click(object sender, EventArgs e)
+        {
+            GPS_StopRealTime();
+        }
+
+        /// <summary>A real-time fix from CurrentLocation, on the UI thread: a new row, and a vertex or point for the layer being recorded.</summary>
+        public void RealTime_AddFix(double latitude, double longitude, double altitude, double xProj, double yProj, DateTime utc)
+        {
+            int iRow = dgvRealTime.Rows.Add();
+            DataGridViewRow row = dgvRealTime.Rows[iRow];
+            row.Cells["type"].Value = dgvRealTime.Tag;
+            row.Cells["lat"].Value = latitude;
+            row.Cells["long"].Value = longitude;
+            row.Cells["altitude"].Value = altitude;
+            row.Cells["x_proj"].Value = Math.Round(xProj, 3);
+            row.Cells["y_proj"].Value = Math.Round(yProj, 3);
+            row.Cells["time"].Value = utc.ToString(TimeFormat);
+            row.Cells["ltime"].Value = utc.ToLocalTime().ToString(TimeFormat);
+            row.Cells["model"].Value = Project.currentGPS.GPSBrand + " " + Project.currentGPS.GPSDescription;
+            if (m_realTimeLayer != null)
+            {
+                m_realTimeLayer.PointList_Add();
+                if (m_recordType == GType.Point)
+                {
+                    m_realTimeLayer.PointList_RecordToLayer();
+                }
+                tsslStatusBar2.Text = m_realTimeLayer.Count + " shapes in " + m_realTimeLayer.LayerName;
+            }
+        }
+
+        private void RealTime_Record(GType type)
+        {
+            RealTimeLayer layer = new RealTimeLayer(type);
+            if (!layer.Layer_Load())
+            {
+                return;
+            }
+            layer.RecordStatus = RecordStatus.Record;
+            m_recordType = type;
+            m_realTimeLayer = layer;
+            GUI_Set(GUI_Status.Start_Real_Time);
+        }
+
+        private void tsmiRecordPoints_Click(object sender, EventArgs e)
+        {
+            RealTime_Record(GType.Point);
+        }
+
+        private void tsmiRecordLine_Click(object sender, EventArgs e)
+        {
+            RealTime_Record(GType.Line);
+        }
+
+        private void tsmiRecordPolygon_Click(object sender, EventArgs e)
+        {
+            RealTime_Record(GType.Polygon);
+        }
+
+        private void tsmiRecordStop_Click(object sender, EventArgs e)
+        {
+            if (m_recordType != GType.Point)
+            {
+                m_realTimeLayer.PointList_RecordToLayer();
+            }
+            m_realTimeLayer.Layer_Close();
+            m_realTimeLayer.RecordStatus = RecordStatus.Stop;
+            tsslStatusBar2.Text = m_realTimeLayer.Count + " shapes in " + m_realTimeLayer.LayerName;
+            m_realTimeLayer = null;
+            GUI_Set(GUI_Status.Connected);
+        }
+
+        private void tsmiAddImageHotlinks_Click(object sender, EventArgs e)
+        {
+            if (m_imageLinking == null || m_imageLinking.IsDisposed)
+            {
+                m_imageLinking = new frmImageLinking();
+            }
+            m_imageLinking.Show(this);
+            m_imageLinking.Activate();
+        }
+
+        /// <summary>Loads the ArcMap layers the user chooses into the active grid.</summary>
+        private void tsmiLoadFromArcMapActiveLayer_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!ArcMap.Controller_Set(true))
+                {
+                    return;
+                }
+                tsslStatusBar2.Text = "ArcGIS " + ArcMap.ArcGIS_GetVersion();
+                DataGridView dgv = DataGridView_GetActive();
+                foreach (string[] layer in ArcMap.ArcGIS_Layers_Get())
+                {
+                    Project.m_GdalCommand.LoadFileToTable(dgv, Project.m_controller.GetLayerDataSource(layer[0]), new ArrayList(), "ESRI Shapefile");
+                }
+                Projection_ProjectTable(dgv, ProjectTable.AutoDetect);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Source + " - " + ex.Message, MethodBase.GetCurrentMethod().Name);
+                Project.LogFile_Write(ex.Source + " - " + ex.Message + " - " + MethodBase.GetCurrentMethod().Name, true, "", true);
+            }
         }
     }
 }

@@ -1,0 +1,86 @@
+namespace ixlera
+{
+    partial class frmCombobox
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.lblPrompt = new System.Windows.Forms.Label();
+            this.cbxList = new System.Windows.Forms.ComboBox();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lblPrompt
+            // 
+            this.lblPrompt.Name = "lblPrompt";
+            this.lblPrompt.SetBounds(12, 9, 300, 13);
+            // 
+            // cbxList
+            // 
+            this.cbxList.Name = "cbxList";
+            this.cbxList.SetBounds(12, 28, 300, 21);
+            this.cbxList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            // 
+            // btnOK
+            // 
+            this.btnOK.Name = "btnOK";
+            this.btnOK.SetBounds(156, 60, 75, 23);
+            this.btnOK.Text = "OK";
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.SetBounds(237, 60, 75, 23);
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            // 
+            // frmCombobox
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(324, 95);
+            this.Controls.Add(this.lblPrompt);
+            this.Controls.Add(this.cbxList);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmCombobox";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label lblPrompt;
+        private System.Windows.Forms.ComboBox cbxList;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnCancel;
+    }
+}
