@@ -201,6 +201,7 @@ namespace ixlera
                             }
                             feature.SetField(defn.GetFieldIndex(prefix + "fid"), parent.ToString());
                             feature.SetField(defn.GetFieldIndex(prefix + "name"), ident);
+                            if (layerName == "track_points") feature.SetField(defn.GetFieldIndex("track_seg_id"), "0");
                         }
                         if (frmIXLERA.Cell_TryGetDouble(row, "altitude", out altitude))
                             feature.SetField(defn.GetFieldIndex("ele"), altitude.ToString(CultureInfo.InvariantCulture));

@@ -32,7 +32,7 @@ namespace ixlera.Tests
             using (UI ui = new UI())
             {
                 string file = ui.Write("track.csv", "Type,Name,Latitude,Longitude,Altitude\ntrack,T1,45.1,-93.1,250\ntrack,T1,45.2,-93.2,251\ntrack,T1,45.3,-93.3,252\n");
-                ui.Form.File_Load(new[] { file }, Comma, false);
+                ui.Answer(UI.ChooseFile(file, "Comma")).Click("tsmiLoadFromFile");
                 var rows = UI.Rows(ui.Grid("dgvTracks"));
                 Assert.Equal(new[] { "45.1", "45.2", "45.3" }, rows.Select(r => r["lat"]));
                 Assert.All(rows, r => Assert.Equal("T1", r["ident"]));
@@ -76,7 +76,7 @@ namespace ixlera.Tests
                 var before = UI.Rows(ui.Grid("dgvWaypoints"));
                 string saved = Path.Combine(ui.Folder, "out.csv");
 
-                ui.Form.File_Save(saved, Comma, false);
+                ui.Answer(UI.ChooseFile(saved, "Comma")).Click("tsmiSaveToFile");
                 string[] lines = File.ReadAllLines(saved);
                 Assert.Equal("Type,Name,Latitude,Longitude,Northing,Easting,Altitude,Depth,Temperature,Local Time,UTC Time,Model,File Name,Direction,PDOP,Comment", lines[0]);
                 Assert.Equal(3, lines.Length);
@@ -85,7 +85,7 @@ namespace ixlera.Tests
                 ui.Form.File_Load(new[] { saved }, Comma, false);
                 Assert.Equal(before, UI.Rows(ui.Grid("dgvWaypoints")));
 
-                ui.Form.File_Save(saved, Comma, true);
+                ui.Answer(UI.ChooseFile(saved, "Comma"), UI.Press("Yes")).Click("tsmiSaveToFile");
                 lines = File.ReadAllLines(saved);
                 Assert.Equal(5, lines.Length);
                 Assert.Single(lines, l => l.StartsWith("Type,"));

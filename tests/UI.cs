@@ -57,6 +57,39 @@ namespace ixlera.Tests
             dialog.Close();
         }
 
+        private static IEnumerable<Control> Controls_All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls_All(c)));
+        }
+
+        /// <summary>An answer for the program's open or save dialog: the file type whose name starts with type, then path.</summary>
+        public static Func<Form, bool> ChooseFile(string path, string type)
+        {
+            return dialog =>
+            {
+                List<ComboBox> combos = Controls_All(dialog).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().ToList();
+                ComboBox types = combos.FirstOrDefault(c => c.Items.Cast<object>().Any(i => i.ToString().StartsWith(type)));
+                if (types == null) return false;
+                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex(i => i.ToString().StartsWith(type));
+                combos.First(c => c != types).Text = path;
+                return Button_Click(dialog, "Open", "Save");
+            };
+        }
+
+        /// <summary>An answer that clicks the dialog's button of that text (a message box's Yes, No, Cancel).</summary>
+        public static Func<Form, bool> Press(string text)
+        {
+            return dialog => Button_Click(dialog, text);
+        }
+
+        private static bool Button_Click(Form dialog, params string[] texts)
+        {
+            Button button = Controls_All(dialog).OfType<Button>().FirstOrDefault(b => texts.Contains(b.Text.Replace("&", "")));
+            if (button == null) return false;
+            button.PerformClick();
+            return true;
+        }
+
         public string Log
         {
             get { return File.Exists(Project.logFile) ? File.ReadAllText(Project.logFile) : ""; }
@@ -67,9 +100,12 @@ namespace ixlera.Tests
             return (DataGridView)Form.Controls.Find(name, true).Single();
         }
 
+        /// <summary>Clicks a menu item, found by name through the menus as a user opens them.</summary>
         public void Click(string menuItem)
         {
-            ((ToolStripMenuItem)Form.MainMenuStrip.Items.Find(menuItem, true).Single()).PerformClick();
+            Func<ToolStripItemCollection, ToolStripMenuItem> find = null;
+            find = items => items.OfType<ToolStripMenuItem>().Select(i => i.Name == menuItem ? i : find(i.DropDownItems)).FirstOrDefault(i => i != null);
+            find(Form.MainMenuStrip.Items).PerformClick();
         }
 
         /// <summary>The grid's rows, but the new-row line, as column name -> text.</summary>
