@@ -19,6 +19,12 @@ namespace ixlera
         // GPX field names that differ from the grids' field names and aliases.
         private static readonly Dictionary<string, string> m_gpxFields = new Dictionary<string, string> { { "cmt", "comment" }, { "ele", "altitude" } };
 
+        /// <summary>The program writes paths with \; GDAL, a native library, takes this host's separator.</summary>
+        private static string Path_ForGdal(string path)
+        {
+            return path.Replace('\\', Path.DirectorySeparatorChar);
+        }
+
         /// <summary>The grid whose Tag is tag (waypoint, track, route, rtimewpt).</summary>
         private static DataGridView Table_Get(string tag)
         {
@@ -42,7 +48,7 @@ namespace ixlera
             DataSource ds = null;
             try
             {
-                ds = Ogr.Open(file, 0);
+                ds = Ogr.Open(Path_ForGdal(file), 0);
                 if (ds == null)
                 {
                     throw new ArgumentException("Unable to open " + file + " as " + fileType);
@@ -163,7 +169,7 @@ namespace ixlera
                     if (!overwrite) throw new ArgumentException(file + " already exists");
                     File.Delete(file);
                 }
-                ds = Ogr.GetDriverByName("GPX").CreateDataSource(file);
+                ds = Ogr.GetDriverByName("GPX").CreateDataSource(Path_ForGdal(file));
                 if (ds == null)
                 {
                     throw new ArgumentException("Unable to create " + file);
@@ -247,6 +253,7 @@ namespace ixlera
         public void OGR_CreateLayer(ref DataSource ds, ref Layer layer, string connection, string layerName, string fileType, wkbGeometryType geomType, SpatialReference srs, bool append)
         {
             bool isFile = fileType != "PostgreSQL";
+            if (isFile) connection = Path_ForGdal(connection);
             if (isFile && !append && File.Exists(connection))
             {
                 foreach (string part in Directory.GetFiles(Path.GetDirectoryName(Path.GetFullPath(connection)), layerName + ".*"))

@@ -314,6 +314,7 @@ namespace ixlera
             // tsmiRealTimeTrackingStop
             // 
             this.tsmiRealTimeTrackingStop.Name = "tsmiRealTimeTrackingStop";
+            this.tsmiRealTimeTrackingStop.Enabled = false;
             this.tsmiRealTimeTrackingStop.Text = "Stop Tracking";
             this.tsmiRealTimeTrackingStop.Click += new System.EventHandler(this.tsmiRealTimeTrackingStop_Click);
             // 

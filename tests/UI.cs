@@ -105,7 +105,10 @@ namespace ixlera.Tests
         {
             Func<ToolStripItemCollection, ToolStripMenuItem> find = null;
             find = items => items.OfType<ToolStripMenuItem>().Select(i => i.Name == menuItem ? i : find(i.DropDownItems)).FirstOrDefault(i => i != null);
-            find(Form.MainMenuStrip.Items).PerformClick();
+            ToolStripMenuItem item = find(Form.MainMenuStrip.Items);
+            for (ToolStripItem reach = item; reach != null; reach = reach.OwnerItem)
+                Assert.True(reach.Enabled, reach.Name + " is disabled");
+            item.PerformClick();
         }
 
         /// <summary>The grid's rows, but the new-row line, as column name -> text.</summary>
@@ -114,6 +117,20 @@ namespace ixlera.Tests
             return dgv.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .Select(r => dgv.Columns.Cast<DataGridViewColumn>().ToDictionary(c => c.Name, c => Convert.ToString(r.Cells[c.Index].Value, System.Globalization.CultureInfo.InvariantCulture)))
                 .ToList();
+        }
+
+        /// <summary>Copies a stand-in folder of stubs/ into the test's folder, as destination.</summary>
+        public string Stub(string stub, string destination)
+        {
+            string source = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UI).Assembly.Location), "../../../../stubs", stub));
+            string target = Path.Combine(Folder, destination);
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = target + file.Substring(source.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
         }
 
         public string Write(string name, string text)
