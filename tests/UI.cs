@@ -90,6 +90,18 @@ namespace ixlera.Tests
             return true;
         }
 
+        /// <summary>Runs the message loop until condition holds or the time is up; returns the condition.</summary>
+        public static bool Until(Func<bool> condition, int milliseconds = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
+        }
+
         public string Log
         {
             get { return File.Exists(Project.logFile) ? File.ReadAllText(Project.logFile) : ""; }
@@ -143,7 +155,7 @@ namespace ixlera.Tests
 
         public void Dispose()
         {
-            Form.Dispose();
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
             try { Directory.Delete(Folder, true); } catch { }
         }
     }
