@@ -287,6 +287,9 @@ namespace ixlera
 
                     _processObject.Kill();
 
+                    // Kill returns before the process has exited, and ExitCode below needs it gone.
+                    _processObject.WaitForExit();
+
                     if (outputThread.IsAlive) outputThread.Abort();
 
                     if (errorThread.IsAlive) errorThread.Abort();

@@ -12,7 +12,7 @@ namespace ixlera
     {
         private static CoordinateTransformation m_toProjected;
         private static int m_projection;
-        private bool m_hasGGA = false;
+        private int m_rmcSinceGGA = 0;
         private DateTime m_date = DateTime.UtcNow.Date;
 
         public double Latitude { get; private set; }
@@ -24,8 +24,9 @@ namespace ixlera
 
         /// <summary>
         /// Reads one sentence. A GGA with a fix, or an RMC marked valid, with a good checksum
-        /// updates the location and hands a row to the real-time grid (RMC only when the unit
-        /// sends no GGA, so each fix gives one row). Returns whether the sentence was a fix.
+        /// updates the location and hands a row to the real-time grid; an RMC hands one only when
+        /// the unit sends RMC without GGA, so that each fix gives one row. Returns whether the
+        /// sentence was a fix.
         /// </summary>
         public bool NMEA_Read(string sentence)
         {
@@ -45,7 +46,7 @@ namespace ixlera
                 string type = f[0].Length == 5 ? f[0].Substring(2) : "";
                 if (type == "GGA" && f.Length > 9 && f[6] != "" && f[6] != "0")
                 {
-                    m_hasGGA = true;
+                    m_rmcSinceGGA = 0;
                     Fix_Set(f[1], f[2], f[3], f[4], f[5]);
                     Altitude = double.Parse(f[9], CultureInfo.InvariantCulture);
                 }
@@ -54,7 +55,7 @@ namespace ixlera
                     if (f[9].Length == 6)
                         m_date = DateTime.ParseExact(f[9], "ddMMyy", CultureInfo.InvariantCulture);
                     Fix_Set(f[1], f[3], f[4], f[5], f[6]);
-                    if (m_hasGGA)
+                    if (++m_rmcSinceGGA < 2)
                         return true;
                 }
                 else

@@ -542,7 +542,7 @@ namespace ixlera
 
                 // Create command
                 // For some reason, the -T option chokes the output when pointing to a temporary file.  Thus, we need to write to standard out.
-                string strRealTime = "-T -i " + Project.currentGPS.GPSBrand.ToLower() + " -f " + Project.currentGPS.GPSPort.ToLower() + " -o nmea -F -";
+                string strRealTime = "-T -i " + Project.currentGPS.GPSBrand.ToLower() + " -f " + Project.currentGPS.GPSPort + " -o nmea -F -";
 
                 // Output to console.
                 m_gpsBC.Execute(strRealTime, 5000, true);
@@ -1107,6 +1107,7 @@ namespace ixlera
         private TabPage recentTab;
         private string img1 = "", img2 = "", img3 = "";
         private Form m_waitForm;
+        private int m_waitStarted;
         private RealTimeLayer m_realTimeLayer;
         private GType m_recordType;
         private frmImageLinking m_imageLinking;
@@ -1278,9 +1279,11 @@ namespace ixlera
             return alGPS;
         }
 
-        /// <summary>The "please wait" window, run on its own thread.</summary>
+        /// <summary>The "please wait" window, run on its own thread until WaitForm_Stop.</summary>
         private void WaitForm_Start()
         {
+            lock (this) m_waitStarted++;
+            Thread.CurrentThread.IsBackground = true;
             Form form = new Form();
             form.Text = "Please Wait...";
             form.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -1300,15 +1303,26 @@ namespace ixlera
                 form.Controls.Add(pbx);
                 left += 72;
             }
-            form.Load += delegate { lock (this) m_waitForm = form; };
+            form.Load += delegate
+            {
+                // A stop that came before the window loaded closes it at once.
+                lock (this)
+                {
+                    if (m_waitStarted == 0) form.BeginInvoke(new MethodInvoker(form.Close));
+                    else m_waitForm = form;
+                }
+            };
             Application.Run(form);
         }
 
+        /// <summary>Closes the "please wait" window; harmless when none was started.</summary>
         private void WaitForm_Stop()
         {
-            Form form;
+            Form form = null;
             lock (this)
             {
+                if (m_waitStarted == 0) return;
+                m_waitStarted--;
                 form = m_waitForm;
                 m_waitForm = null;
             }

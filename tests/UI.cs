@@ -156,6 +156,7 @@ namespace ixlera.Tests
         public void Dispose()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            Project.m_frmIXLERA = null;
             try { Directory.Delete(Folder, true); } catch { }
         }
     }
