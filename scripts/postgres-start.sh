@@ -7,4 +7,4 @@ pg_ctlcluster "$version" main start 2>/dev/null || pg_ctlcluster "$version" main
 sql() { su postgres -c "psql -v ON_ERROR_STOP=1 -tAc \"$1\" ${2:-}"; }
 [ "$(sql "select 1 from pg_roles where rolname='ixlera'")" = 1 ] || sql "create role ixlera login password 'ixlera'"
 [ "$(sql "select 1 from pg_database where datname='ixlera'")" = 1 ] || su postgres -c "createdb -O ixlera ixlera"
-sql "create extension if not exists postgis" ixlera >/dev/null
+sql "create extension if not exists postgis" ixlera >/dev/null 2>&1

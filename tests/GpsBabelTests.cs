@@ -10,10 +10,10 @@ namespace ixlera.Tests
 {
     public class GpsBabelTests
     {
-        private const string Port = "/dev/ttyUSB7";
+        public const string Port = "/dev/ttyUSB7";
 
         /// <summary>The NMEA serial unit stand-in of stubs/, on Port, logging what it receives.</summary>
-        private sealed class NmeaUnit : IDisposable
+        public sealed class NmeaUnit : IDisposable
         {
             private readonly Process m_process;
             public readonly string Log;
