@@ -1440,10 +1440,9 @@ namespace ixlera
             try
             {
                 using (SpatialReference geographic = new SpatialReference(""))
-                using (SpatialReference projected = new SpatialReference(""))
+                using (SpatialReference projected = GdalCommand.Projection_Get())
                 {
                     geographic.ImportFromEPSG(4326);
-                    projected.ImportFromEPSG(Project.projection);
                     using (CoordinateTransformation toProjected = new CoordinateTransformation(geographic, projected))
                     using (CoordinateTransformation toGeographic = new CoordinateTransformation(projected, geographic))
                     {
