@@ -48,6 +48,9 @@ namespace ixlera.Tests
         {
             TextBoxBase textBox = Find<TextBoxBase>(form, box);
             form.Activate();
+            // The form reloads its calibration when it activates: type once it is active, as a user does.
+            Assert.True(UI.Until(() => Form.ActiveForm == form));
+            UI.Until(() => false, 200);
             textBox.Focus();
             textBox.Text = text;
             Find<Control>(form, "dgvImages").Focus();
@@ -83,6 +86,11 @@ namespace ixlera.Tests
                 p1.Selected = true;
                 Assert.Equal(16, Find<PictureBox>(form, "pbxImage").Image.Width);
                 Assert.Contains("GPSLatitude -- 45°30'0\"", Find<TextBox>(form, "tbxInfo").Text);
+
+                images.ClearSelection();
+                images.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Filename"].Value == "p2.jpg").Selected = true;
+                PictureBox picture = Find<PictureBox>(form, "pbxImage");
+                Assert.True(UI.Until(() => picture.Image != null && picture.Image.Width == 64));
             }
         }
 
@@ -93,6 +101,7 @@ namespace ixlera.Tests
             {
                 frmImageLinking form = Open(ui, Photos(ui));
                 Find<Button>(form, "btnImageToFile").PerformClick();
+                Assert.Single(ui.Closed);
                 var rows = UI.Rows(ui.Grid("dgvWaypoints")).OrderBy(r => r["ident"]).ToList();
                 Assert.Equal(new[] { "p1", "p2" }, rows.Select(r => r["ident"]));
                 Assert.Equal(new[] { "45.5", "93.25", "250", "90" }, new[] { rows[0]["lat"], rows[0]["long"], rows[0]["altitude"], rows[0]["dir"] });
