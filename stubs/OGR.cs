@@ -7,13 +7,12 @@ namespace OSGeo.OGR
 {
     public enum wkbGeometryType
     {
-        wkbUnknown = 0, wkbPoint = 1, wkbLineString = 2, wkbPolygon = 3, wkbMultiPoint = 4,
-        wkbMultiLineString = 5, wkbMultiPolygon = 6, wkbLinearRing = 101,
+        wkbPoint = 1, wkbLinearRing = 101,
         wkbPoint25D = -2147483647, wkbLineString25D = -2147483646, wkbPolygon25D = -2147483645,
         wkbMultiLineString25D = -2147483643, wkbMultiPolygon25D = -2147483642
     }
 
-    public enum FieldType { OFTInteger = 0, OFTReal = 2, OFTString = 4, OFTDateTime = 11 }
+    public enum FieldType { OFTString = 4, OFTDateTime = 11 }
 
     internal static class Native
     {
