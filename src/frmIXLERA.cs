@@ -1211,6 +1211,8 @@ namespace ixlera
                 item.Enabled = connected && !tracking;
             }
             tsmiRealTimeTrackingStop.Enabled = tracking;
+            // A search runs gpsbabel through the same runner that tracking's gpsbabel is stopped by.
+            tsmiOpenPort.Enabled = tsmiConnectToDefaultGPS.Enabled = !tracking;
             tsmiRecordPoints.Enabled = tsmiRecordLine.Enabled = tsmiRecordPolygon.Enabled = tracking && m_realTimeLayer == null;
             tsmiRecordStop.Enabled = m_realTimeLayer != null;
         }

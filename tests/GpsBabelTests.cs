@@ -51,6 +51,8 @@ namespace ixlera.Tests
 
                 DataGridView realTime = ui.Grid("dgvRealTime");
                 ui.Click("tsmiRealTimeTrackingStart");
+                ToolStripItemCollection gps = ((ToolStripMenuItem)ui.Form.MainMenuStrip.Items["gPSToolStripMenuItem"]).DropDownItems;
+                Assert.False(gps["tsmiOpenPort"].Enabled || gps["tsmiConnectToDefaultGPS"].Enabled);
                 Assert.True(UI.Until(() => UI.Rows(realTime).Count >= 3, 10000));
                 ui.Click("tsmiRealTimeTrackingStop");
                 var rows = UI.Rows(realTime);
