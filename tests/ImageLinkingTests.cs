@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,13 +10,13 @@ namespace ixlera.Tests
 {
     public class ImageLinkingTests
     {
-        /// <summary>Three photos made with ImageMagick and exiftool: north-east with a thumbnail, south-west, and one without GPS; plus a broken .jpg.</summary>
+        /// <summary>Three photos made with System.Drawing and exiftool: north-east with a thumbnail, south-west, and one without GPS; plus a broken .jpg.</summary>
         private static string Photos(UI ui)
         {
             string folder = Path.Combine(ui.Folder, "photos");
             Directory.CreateDirectory(folder);
-            GpxTests.Run("convert", "-size 64x48 xc:skyblue \"" + folder + "/p1.jpg\"");
-            GpxTests.Run("convert", "-size 16x12 xc:red \"" + ui.Folder + "/thumb.jpg\"");
+            Jpeg(folder + "/p1.jpg", 64, 48);
+            Jpeg(ui.Folder + "/thumb.jpg", 16, 12);
             File.Copy(folder + "/p1.jpg", folder + "/p2.jpg");
             File.Copy(folder + "/p1.jpg", folder + "/p3.jpg");
             Exif(folder + "/p1.jpg", "-ModifyDate=\"2026:08:01 10:00:00\" -GPSLatitude=45.5 -GPSLatitudeRef=N -GPSLongitude=93.25 -GPSLongitudeRef=E -GPSAltitude=250 -GPSImgDirection=90 \"-ThumbnailImage<=" + ui.Folder + "/thumb.jpg\"");
@@ -22,6 +24,14 @@ namespace ixlera.Tests
             Exif(folder + "/p3.jpg", "-ModifyDate=\"2026:08:01 10:20:00\"");
             File.WriteAllText(folder + "/broken.jpg", "not a picture");
             return folder;
+        }
+
+        private static void Jpeg(string file, int width, int height)
+        {
+            using (Bitmap picture = new Bitmap(width, height))
+            {
+                picture.Save(file, ImageFormat.Jpeg);
+            }
         }
 
         private static void Exif(string file, string args)
