@@ -1129,9 +1129,10 @@ namespace ixlera
             GPS_SetStatus();
         }
 
-        private DataGridView[] DataGridView_GetAll()
+        /// <summary>dgv alone, or all four grids when dgv is null.</summary>
+        private DataGridView[] DataGridView_GetAll(DataGridView dgv = null)
         {
-            return new DataGridView[] { dgvWaypoints, dgvTracks, dgvRoutes, dgvRealTime };
+            return dgv != null ? new DataGridView[] { dgv } : new DataGridView[] { dgvWaypoints, dgvTracks, dgvRoutes, dgvRealTime };
         }
 
         /// <summary>The grid of the selected tab.</summary>
@@ -1148,7 +1149,7 @@ namespace ixlera
         /// <summary>Empties one grid, or all four when dgv is null.</summary>
         public void DataGridView_ClearTable(DataGridView dgv)
         {
-            foreach (DataGridView grid in dgv == null ? DataGridView_GetAll() : new DataGridView[] { dgv })
+            foreach (DataGridView grid in DataGridView_GetAll(dgv))
             {
                 grid.Rows.Clear();
             }
@@ -1448,7 +1449,7 @@ namespace ixlera
                     using (CoordinateTransformation toProjected = new CoordinateTransformation(geographic, projected))
                     using (CoordinateTransformation toGeographic = new CoordinateTransformation(projected, geographic))
                     {
-                        foreach (DataGridView grid in dgv == null ? DataGridView_GetAll() : new DataGridView[] { dgv })
+                        foreach (DataGridView grid in DataGridView_GetAll(dgv))
                         {
                             foreach (DataGridViewRow row in grid.Rows)
                             {
@@ -1486,7 +1487,7 @@ namespace ixlera
         /// </summary>
         public void Time_Calculate(DataGridView dgv, bool fromUTC)
         {
-            foreach (DataGridView grid in dgv == null ? DataGridView_GetAll() : new DataGridView[] { dgv })
+            foreach (DataGridView grid in DataGridView_GetAll(dgv))
             {
                 foreach (DataGridViewRow row in grid.Rows)
                 {
