@@ -123,6 +123,7 @@ namespace ixlera
                 }
             }
             int iParent = parentNames == null ? -1 : defn.GetFieldIndex(parentField);
+            CoordinateTransformation toGeographic = Layer_GetToGeographic(layer);
 
             layer.ResetReading();
             for (Feature feature = layer.GetNextFeature(); feature != null; feature = layer.GetNextFeature())
@@ -144,14 +145,29 @@ namespace ixlera
                 Geometry geometry = feature.GetGeometryRef();
                 if (geometry != null && geometry.GetPointCount() > 0)
                 {
-                    row.Cells["long"].Value = geometry.GetX(0);
-                    row.Cells["lat"].Value = geometry.GetY(0);
+                    double[] point = { geometry.GetX(0), geometry.GetY(0), 0 };
+                    if (toGeographic != null) toGeographic.TransformPoint(point);
+                    row.Cells["long"].Value = point[0];
+                    row.Cells["lat"].Value = point[1];
                     if (row.Cells["altitude"].Value == null && geometry.GetZ(0) != 0)
                         row.Cells["altitude"].Value = geometry.GetZ(0);
                 }
                 feature.Dispose();
             }
+            if (toGeographic != null) toGeographic.Dispose();
             Project.m_frmIXLERA.DataGridView_RefreshTable(dgv);
+        }
+
+        /// <summary>The transformation from a projected layer to geographic WGS 84 (long, lat); null for a layer that is geographic or has no spatial reference.</summary>
+        private static CoordinateTransformation Layer_GetToGeographic(Layer layer)
+        {
+            using (SpatialReference source = layer.GetSpatialRef())
+            using (SpatialReference geographic = new SpatialReference(""))
+            {
+                if (source == null || source.IsGeographic() != 0) return null;
+                geographic.ImportFromEPSG(4326);
+                return new CoordinateTransformation(source, geographic);
+            }
         }
 
         /// <summary>

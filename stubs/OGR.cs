@@ -31,6 +31,7 @@ namespace OSGeo.OGR
         [DllImport(Lib)] public static extern void OGR_L_ResetReading(IntPtr layer);
         [DllImport(Lib)] public static extern IntPtr OGR_L_GetNextFeature(IntPtr layer);
         [DllImport(Lib)] public static extern IntPtr OGR_L_GetLayerDefn(IntPtr layer);
+        [DllImport(Lib)] public static extern IntPtr OGR_L_GetSpatialRef(IntPtr layer);
         [DllImport(Lib)] public static extern int OGR_L_CreateField(IntPtr layer, IntPtr field, int approx);
         [DllImport(Lib)] public static extern int OGR_L_CreateFeature(IntPtr layer, IntPtr feature);
         [DllImport(Lib)] public static extern int OGR_L_SyncToDisk(IntPtr layer);
@@ -61,6 +62,8 @@ namespace OSGeo.OGR
         [DllImport(Lib)] public static extern IntPtr OSRNewSpatialReference(string wkt);
         [DllImport(Lib)] public static extern int OSRImportFromEPSG(IntPtr srs, int code);
         [DllImport(Lib)] public static extern void OSRSetAxisMappingStrategy(IntPtr srs, int strategy);
+        [DllImport(Lib)] public static extern int OSRIsGeographic(IntPtr srs);
+        [DllImport(Lib)] public static extern int OSRReference(IntPtr srs);
         [DllImport(Lib)] public static extern void OSRRelease(IntPtr srs);
         [DllImport(Lib)] public static extern IntPtr OCTNewCoordinateTransformation(IntPtr source, IntPtr target);
         [DllImport(Lib)] public static extern int OCTTransform(IntPtr ct, int count, double[] x, double[] y, double[] z);
@@ -144,6 +147,13 @@ namespace OSGeo.OGR
         }
 
         public FeatureDefn GetLayerDefn() { return new FeatureDefn(Native.OGR_L_GetLayerDefn(m_h)); }
+
+        /// <summary>The layer's spatial reference, or null when it has none.</summary>
+        public OSR.SpatialReference GetSpatialRef()
+        {
+            IntPtr srs = Native.OGR_L_GetSpatialRef(m_h);
+            return srs == IntPtr.Zero ? null : new OSR.SpatialReference(srs);
+        }
 
         public int CreateField(FieldDefn field, int approxOK) { return Native.OGR_L_CreateField(m_h, field.Handle, approxOK); }
 
@@ -270,7 +280,16 @@ namespace OSGeo.OSR
             Native.OSRSetAxisMappingStrategy(Handle, 0);
         }
 
+        /// <summary>A reference held by a layer: it is counted, so Dispose leaves the layer's copy alive.</summary>
+        internal SpatialReference(IntPtr handle)
+        {
+            Handle = handle;
+            Native.OSRReference(handle);
+        }
+
         public int ImportFromEPSG(int code) { return Native.OSRImportFromEPSG(Handle, code); }
+
+        public int IsGeographic() { return Native.OSRIsGeographic(Handle); }
 
         public void Dispose()
         {

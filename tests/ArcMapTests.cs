@@ -9,7 +9,7 @@ namespace ixlera.Tests
 {
     public class ArcMapTests
     {
-        /// <summary>An ArcMap document folder holding a point shapefile per layer name.</summary>
+        /// <summary>An ArcMap document folder holding a point shapefile in UTM 15N per layer name.</summary>
         private static string Document(UI ui, params string[] layers)
         {
             string folder = Path.Combine(ui.Folder, "document");
@@ -17,7 +17,7 @@ namespace ixlera.Tests
             foreach (string layer in layers)
             {
                 string csv = ui.Write(layer + ".csv", "name,x,y\n" + layer + "1,-93.5,45\n" + layer + "2,-93.6,45.1\n");
-                GpxTests.Run("ogr2ogr", "-f \"ESRI Shapefile\" \"" + folder + "/" + layer + ".shp\" \"" + csv + "\" -oo X_POSSIBLE_NAMES=x -oo Y_POSSIBLE_NAMES=y -a_srs EPSG:4326");
+                GpxTests.Run("ogr2ogr", "-f \"ESRI Shapefile\" \"" + folder + "/" + layer + ".shp\" \"" + csv + "\" -oo X_POSSIBLE_NAMES=x -oo Y_POSSIBLE_NAMES=y -s_srs EPSG:4326 -t_srs EPSG:26915");
             }
             Environment.SetEnvironmentVariable("ARCMAP_DOCUMENT", folder);
             return folder;
@@ -71,7 +71,11 @@ namespace ixlera.Tests
                     ui.Form.DataGridView_SetActive(ui.Grid("dgvRoutes"));
                     ui.Click("tsmiLoadFromArcMapActiveLayer");
                     Assert.Empty(ui.Closed);
-                    Assert.Equal(2, UI.Rows(ui.Grid("dgvRoutes")).Count);
+                    var rows = UI.Rows(ui.Grid("dgvRoutes"));
+                    Assert.Equal(45.0, double.Parse(rows[0]["lat"]), 6);
+                    Assert.Equal(-93.5, double.Parse(rows[0]["long"]), 6);
+                    Assert.InRange(double.Parse(rows[0]["x_proj"]), 460592, 460593);
+                    Assert.Equal(2, rows.Count);
                     Assert.Equal("ArcGIS ", Status(ui));
                 }
                 finally

@@ -68,10 +68,15 @@ namespace ixlera.Tests
                 string csv = ui.Write("pts.csv", "name,x,y\nS1,-93.5,45\nS2,-93.6,45.1\n");
                 string shp = Path.Combine(ui.Folder, "pts.shp");
                 Run("ogr2ogr", "-f \"ESRI Shapefile\" \"" + shp + "\" \"" + csv + "\" -oo X_POSSIBLE_NAMES=x -oo Y_POSSIBLE_NAMES=y -a_srs EPSG:4326");
-                ui.Form.File_Load(new[] { shp }, "ESRI Shapefile", false);
+                string utm = Path.Combine(ui.Folder, "utm.shp");
+                Run("ogr2ogr", "-f \"ESRI Shapefile\" \"" + utm + "\" \"" + shp + "\" -t_srs EPSG:26915");
+                ui.Form.File_Load(new[] { shp, utm }, "ESRI Shapefile", false);
                 var rows = UI.Rows(ui.Grid("dgvWaypoints"));
-                Assert.Equal(new[] { "S1", "S2" }, rows.Select(r => r["ident"]));
+                Assert.Equal(new[] { "S1", "S2", "S1", "S2" }, rows.Select(r => r["ident"]));
                 Assert.Equal("45.1", rows[1]["lat"]);
+                Assert.Equal(45.1, double.Parse(rows[3]["lat"]), 6);
+                Assert.Equal(-93.6, double.Parse(rows[3]["long"]), 6);
+                Assert.Equal(rows[1]["y_proj"], rows[3]["y_proj"]);
             }
         }
 
