@@ -1266,6 +1266,8 @@ namespace ixlera
                 }
                 else
                 {
+                    // gpsbabel's name for a Garmin USB unit; the unit keeps it as its port.
+                    if (port == "USB") port = "usb:";
                     m_gpsBC.Execute("-w -i " + brand.ToLower() + ",get_posn -f " + port + " -o gpx -F -", 5000, false);
                     if (m_gpsBC.ResultString.Contains("<wpt"))
                         gps = new clsGPS(brand.ToUpper() + " unit", port, brand.ToLower());

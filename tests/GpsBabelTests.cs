@@ -45,7 +45,12 @@ namespace ixlera.Tests
             using (UI ui = new UI())
             using (new NmeaUnit(ui))
             {
+                string asked = Path.Combine(ui.Folder, "asked.log"), gpsbabel = Project.gpsbabelPath;
+                Project.gpsbabelPath = ui.Write("gpsbabel.sh", "#!/bin/sh\necho \"$@\" >> \"" + asked + "\"\nexec " + gpsbabel + " \"$@\"\n");
+                GpxTests.Run("chmod", "+x \"" + Project.gpsbabelPath + "\"");
                 ui.Click("tsmiOpenPort");
+                Project.gpsbabelPath = gpsbabel;
+                Assert.Contains("-w -i garmin,get_posn -f usb: -o gpx -F -", File.ReadAllText(asked));
                 Assert.Empty(ui.Closed);
                 Assert.Equal("nmea NMEA unit (" + Port + ")", ui.Form.Controls.OfType<StatusStrip>().Single().Items["tsslConnected"].Text);
 
