@@ -60,8 +60,8 @@ namespace ixlera
             try
             {
                 // The calibration is refreshed on every activation so that changes made in the
-                // calibration window appear here. The threshold is reloaded only when the form
-                // becomes visible.
+                // calibration window appear here; a typed one is in Project since the box was left.
+                // The threshold is reloaded only when the form becomes visible.
                 m_CalibrationTS = Project.m_hotlinkCalibration;
                 tbxCalibration.Text = m_CalibrationTS.ToString();
             }
@@ -416,6 +416,7 @@ namespace ixlera
             try
             {
                 m_CalibrationTS = TimeSpan.Parse(tbxCalibration.Text);
+                Project.m_hotlinkCalibration = m_CalibrationTS;
             }
             catch (Exception ex)
             {

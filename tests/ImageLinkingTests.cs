@@ -138,6 +138,13 @@ namespace ixlera.Tests
                 Assert.Equal(new[] { "T1", "", "" }, new[] { match("p1.jpg"), match("p2.jpg"), match("p3.jpg") });
 
                 Type(form, "tbxCalibration", "-00:01:00");
+                foreach (Form window in new Form[] { ui.Form, form })
+                {
+                    window.Activate();
+                    Assert.True(UI.Until(() => Form.ActiveForm == window));
+                    UI.Until(() => false, 300);
+                }
+                Assert.Equal("-00:01:00", Find<TextBox>(form, "tbxCalibration").Text);
                 Find<Button>(form, "btnHotlinkMatch").PerformClick();
                 Assert.Equal(new[] { "T0", "T2" }, new[] { match("p1.jpg"), match("p2.jpg") });
             }
