@@ -87,6 +87,7 @@ namespace ixlera
             form.Text = title;
             label.Text = prompt;
             label.SetBounds(9, 10, 372, 13);
+            label.AutoSize = true;
             textBox.Text = value;
             textBox.SetBounds(12, 30, 372, 20);
             buttonOk.Text = "OK";

@@ -76,15 +76,19 @@ namespace ixlera.Tests
                 string unit = ui.Stub("garmin", "unit");
                 Connect(ui, "garmin", unit);
                 ui.Form.File_Load(new[] { ui.Write("sample.gpx", GpxTests.Sample) }, "GPX", false);
+                Label prompt = null;
                 ui.Answer(dialog =>
                 {
                     TextBox name = dialog.Controls.OfType<TextBox>().FirstOrDefault();
                     if (name == null) return false;
                     Assert.Equal("Waypoints", name.Text);
+                    prompt = dialog.Controls.OfType<Label>().Single();
                     name.Text = "Trip";
                     dialog.DialogResult = DialogResult.OK;
                     return true;
                 }).Click("tsmiWaypointUpload");
+                Assert.Equal("Enter file name for uploaded data:", prompt.Text);
+                Assert.True(prompt.Height >= prompt.PreferredHeight, prompt.Height + " < " + prompt.PreferredHeight);
 
                 string uploaded = Directory.GetFiles(Path.Combine(unit, "garmin/GPX"), "Trip_*.gpx").Single();
                 Assert.Matches(@"Trip_\d{8}-\d{6}\.gpx$", uploaded);
