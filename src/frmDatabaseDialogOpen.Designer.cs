@@ -47,7 +47,6 @@ namespace ixlera
             this.btnOK.Name = "btnOK";
             this.btnOK.SetBounds(156, 60, 75, 23);
             this.btnOK.Text = "OK";
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             // 
             // btnCancel
             // 

@@ -42,7 +42,8 @@ namespace ixlera
         {
             m_layerName = cbxLayer.Text.Trim();
             m_toAppend = cbxLayer.Items.Contains(m_layerName);
-            if (m_layerName == "") DialogResult = DialogResult.None;
+            // OK carries no DialogResult of its own: Mono closes the form as soon as one is set.
+            if (m_layerName != "") DialogResult = DialogResult.OK;
         }
     }
 }

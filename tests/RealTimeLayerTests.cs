@@ -90,7 +90,7 @@ namespace ixlera.Tests
                 Assert.Equal(first.ToString(), Psql("select count(*) from rt_points"));
                 Assert.Equal("rtimewpt", Psql("select distinct type from rt_points"));
 
-                int second = Record(ui, "tsmiRecordPoints", 2, UI.Press("Database"), LayerName("rt_points"));
+                int second = Record(ui, "tsmiRecordPoints", 2, UI.Press("Database"), LayerName(""), LayerName("rt_points"));
                 Assert.Equal((first + second).ToString(), Psql("select count(*) from rt_points"));
                 Assert.Equal("3", Psql("select ST_CoordDim(wkb_geometry) from rt_points limit 1"));
 
