@@ -781,7 +781,7 @@ namespace ixlera
                 }
 
                 // Set up the Status Bar
-                Project.m_frmIXLERA.tsProgressBar.Maximum = dgvSonar.RowCount;
+                Project.m_frmIXLERA.tsProgressBar.Maximum = iLine - 1;
                 Project.m_frmIXLERA.tsProgressBar.Value = 0;
                 Project.m_frmIXLERA.tsslStatusBar2.Text = System.IO.Path.GetFileName(filePath).ToUpper() + " - Loading " + (iLine - 1) + " records";
                 Project.m_frmIXLERA.Refresh();
@@ -802,8 +802,9 @@ namespace ixlera
                             dgvSonar[iRecord[1], iRow].Value = strRecordArray[iRecord[0]];
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Project.LogFile_Write(ex.Source + " - " + ex.Message + " - " + MethodBase.GetCurrentMethod().Name, true, "", true);
                     }
                     strReturn = file.ReadLine();
                     tsProgressBar.PerformStep();
@@ -938,7 +939,7 @@ namespace ixlera
                 }
 
                 // Set up the Status Bar
-                Project.m_frmIXLERA.tsProgressBar.Maximum = dgvSonar.RowCount;
+                Project.m_frmIXLERA.tsProgressBar.Maximum = iLine - 1;
                 Project.m_frmIXLERA.tsProgressBar.Value = 0;
                 Project.m_frmIXLERA.tsslStatusBar2.Text = System.IO.Path.GetFileName(filePath).ToUpper() + " - Loading " + (iLine - 1) + " records";
                 Project.m_frmIXLERA.Refresh();
@@ -956,8 +957,9 @@ namespace ixlera
                             dgvSonar[iRecord[1], iRow].Value = strRecordArray[iRecord[0]];
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Project.LogFile_Write(ex.Source + " - " + ex.Message + " - " + MethodBase.GetCurrentMethod().Name, true, "", true);
                     }
                     strReturn = file.ReadLine();
                     tsProgressBar.PerformStep();
@@ -996,7 +998,7 @@ namespace ixlera
             ArrayList alSelectedColumns = DataGridView_Columns_Get(DataGridView_GetActive());
 
             // Setup the header
-            if (!append)
+            if (!append || !System.IO.File.Exists(filePath))
             {
                 foreach (Project.DataGridViewGPSColumn selColumn in alSelectedColumns)
                 {
@@ -1043,7 +1045,6 @@ namespace ixlera
                 Project.m_frmIXLERA.Refresh();
 
                 // Go through all the rows...
-                int iDelCount;
                 // Only the rows returned by DataGridView_Selection_Get are written, even though
                 // the status text reports every row.
                 foreach (int i in DataGridView_Selection_Get(dgv))
@@ -1054,7 +1055,6 @@ namespace ixlera
                         continue;
                     }
                     // Go through each field and add as appropriate
-                    iDelCount = 0;
                     rVal = "";
                     foreach (Project.DataGridViewGPSColumn selColumn in alSelectedColumns)
                     {
@@ -1062,11 +1062,9 @@ namespace ixlera
                         {
                             continue;
                         }
-                        // Cells are read by the count of visible columns seen so far, not by the
-                        // column's own index. Output order therefore follows the position of the
-                        // visible columns.
-                        rVal += myRow.Cells[iDelCount].Value + delimiter.ToString();
-                        iDelCount++;
+                        // Cells are read by the column's own index, so each value stands under
+                        // its header.
+                        rVal += myRow.Cells[selColumn.Index].Value + delimiter.ToString();
                     }
 
                     // Trim the last comma off...

@@ -89,6 +89,11 @@ namespace ixlera.Tests
                 lines = File.ReadAllLines(saved);
                 Assert.Equal(5, lines.Length);
                 Assert.Single(lines, l => l.StartsWith("Type,"));
+
+                // Append to a file that does not exist yet writes the header first.
+                string fresh = Path.Combine(ui.Folder, "fresh.csv");
+                ui.Form.File_Save(fresh, Comma, true);
+                Assert.Equal(lines[0], File.ReadAllLines(fresh)[0]);
             }
         }
 
@@ -142,6 +147,12 @@ namespace ixlera.Tests
                 string saved = Path.Combine(ui.Folder, "sel.csv");
                 ui.Form.File_Save(saved, Comma, false);
                 Assert.Equal(new[] { "B", "C" }, File.ReadAllLines(saved).Skip(1).Select(l => l.Split(',')[1]));
+
+                // A hidden column drops out of the header and of every row alike.
+                dgv.Columns["type"].Visible = false;
+                ui.Form.File_Save(saved, Comma, false);
+                Assert.StartsWith("Name,Latitude,", File.ReadAllLines(saved)[0]);
+                Assert.Equal(new[] { "B", "C" }, File.ReadAllLines(saved).Skip(1).Select(l => l.Split(',')[0]));
             }
         }
     }
