@@ -198,6 +198,7 @@ namespace ixlera
                         // loaded only when no thumbnail is present.
                         if (f.Thumbnail != null)
                         {
+                            if (pbxImage.Image != null) pbxImage.Image.Dispose();
                             pbxImage.Image = f.Thumbnail.ToBitmap();
                         }
                         else
@@ -456,8 +457,8 @@ namespace ixlera
                         ExifLibrary.ExifFile f = ExifLibrary.ExifFile.Read(imagepath);
 
                         #region Latitude
-                        // Only the degree value in arr[0] is written back. The hemisphere
-                        // reference in arr[1] is not added to the file.
+                        // The degree value in arr[0] and the hemisphere reference in arr[1] are
+                        // both written back.
                         ArrayList arr = Coordinate_ConvertToImage(dgvrow.Cells["lat"].Value.ToString(), CoordinateType.latitude);
                         if (arr.Count != 2)
                             continue;
@@ -465,6 +466,7 @@ namespace ixlera
                         if (f.Properties.ContainsKey(ExifTag.GPSLatitude))
                             f.Properties.Remove(ExifTag.GPSLatitude);
                         f.Properties.Add(ExifTag.GPSLatitude, (GPSLatitudeLongitude)arr[0]);
+                        f.Properties[ExifTag.GPSLatitudeRef] = new ExifEnumProperty<GPSLatitudeRef>(ExifTag.GPSLatitudeRef, (GPSLatitudeRef)arr[1]);
 
                         #endregion
 
@@ -476,6 +478,7 @@ namespace ixlera
                         if (f.Properties.ContainsKey(ExifTag.GPSLongitude))
                             f.Properties.Remove(ExifTag.GPSLongitude);
                         f.Properties.Add(ExifTag.GPSLongitude, (GPSLatitudeLongitude)arr[0]);
+                        f.Properties[ExifTag.GPSLongitudeRef] = new ExifEnumProperty<GPSLongitudeRef>(ExifTag.GPSLongitudeRef, (GPSLongitudeRef)arr[1]);
 
                         #endregion
 

@@ -93,6 +93,18 @@ namespace ExifLibrary
         }
     }
 
+    /// <summary>A hemisphere reference (GPSLatitudeRef or GPSLongitudeRef), stored as its ASCII letter.</summary>
+    public class ExifEnumProperty<T> : ExifProperty where T : struct
+    {
+        public ExifEnumProperty(ExifTag tag, T value) : base(tag)
+        {
+            Type = 2;
+            Count = 2;
+            Value = value;
+            Raw = new byte[] { (byte)value.ToString()[0], 0 };
+        }
+    }
+
     /// <summary>The Exif thumbnail, a small JPEG.</summary>
     public class ExifThumbnail
     {
