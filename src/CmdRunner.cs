@@ -281,10 +281,6 @@ namespace ixlera
 
                     _outputString = "";
 
-                    // On timeout this message replaces whatever stderr had, and the later exit
-                    // code check sees a non-empty string.
-                    _errorString = "Timed out after " + timeoutMilliseconds.ToString() + " milliseconds";
-
                     _processObject.Kill();
 
                     // Kill returns before the process has exited, and ExitCode below needs it gone.
@@ -293,6 +289,12 @@ namespace ixlera
                     if (outputThread.IsAlive) outputThread.Abort();
 
                     if (errorThread.IsAlive) errorThread.Abort();
+
+                    // The error reader has ended before this message replaces whatever stderr had,
+                    // so it cannot overwrite it; the later exit code check sees a non-empty string.
+                    errorThread.Join();
+
+                    _errorString = "Timed out after " + timeoutMilliseconds.ToString() + " milliseconds";
 
                 }
 
@@ -356,6 +358,9 @@ namespace ixlera
                 {
 
                     _processObject.Kill();
+
+                    // Kill returns before the process has exited, and ExitCode below needs it gone.
+                    _processObject.WaitForExit();
 
                 }
                 // Exit code
