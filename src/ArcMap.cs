@@ -107,7 +107,11 @@ namespace ixlera
                         }
                     }
                     else
+                    {
+                        dialog.Dispose();
                         return layer; // exit
+                    }
+                    dialog.Dispose();
                 }
             }
             catch

@@ -86,6 +86,7 @@ namespace ixlera
 				//Prompt for file or database
 				frmFileOrDB frm = new frmFileOrDB();
 				System.Windows.Forms.DialogResult addResult = frm.ShowDialog();
+				frm.Dispose();
 				// OK from the chooser means a file target and Yes means a database; any other
 				// result cancels loading.
 				if (addResult == System.Windows.Forms.DialogResult.OK)
@@ -115,9 +116,11 @@ namespace ixlera
 						m_layerName = dbLoad.m_layerName;
 						m_fileType = dt.GDALType;
 						append = dbLoad.m_toAppend;
+						dbLoad.Dispose();
 					}
 					else
 					{
+						dbLoad.Dispose();
 						return false;
 					}
 				}

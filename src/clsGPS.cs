@@ -275,6 +275,7 @@ namespace ixlera
                             }
                         }
                     }
+                    fDisplay.Dispose();
                 }
                 
             }
