@@ -74,7 +74,7 @@ namespace ixlera
                 // The namespace of the root is reused for every child lookup, so elements in a
                 // different namespace are not found.
                 string ns = "{" + xFile.Name.NamespaceName + "}";
-                XElement xMetaData = xFile.Element(ns + "metadata"); ;
+                XElement xMetaData = xFile.Element(ns + "metadata");
                if (xMetaData == null) { return false; }
                 //elements to store
                 if (xMetaData.Element(ns + "author") != null) m_GPSDescription = xMetaData.Element(ns + "author").Value;
@@ -106,7 +106,7 @@ namespace ixlera
                 if (!File.Exists(fName)) { return false; }
                 else xFile = XElement.Load(fName);
                 string ns = "{" + xFile.Name.NamespaceName + "}";
-                XElement xDevice = xFile.Element(ns + "Model"); ;
+                XElement xDevice = xFile.Element(ns + "Model");
 
                 // Keeps the text up to and including the first backslash, for example
                 // "E:\\garmin\\garmindevice.xml" gives "E:\\", to prefix the device-relative
@@ -165,15 +165,13 @@ namespace ixlera
             {
 
 
-                string file;
                 if (m_GPSBrand == "lowrance")
                 {
 
                     if (type == "waypoint" || type == "all")
                     {
-                        foreach (string f1 in Directory.GetFiles(m_InputToUnitPath + "\\UserWaypoints", "*.gpx"))
+                        foreach (string file in Directory.GetFiles(m_InputToUnitPath + "\\UserWaypoints", "*.gpx"))
                         {
-                            file = f1;
                             // Files are keyed by name without folder, so a name seen first wins
                             // and later duplicates in other folders are dropped.
                             if (htFiles.ContainsKey(Path.GetFileName(file))) { continue; }
@@ -182,9 +180,8 @@ namespace ixlera
                     }
                     if (type == "track" || type == "all")
                     {
-                        foreach (string f1 in Directory.GetFiles(m_InputToUnitPath + "\\SavedTrails", "*.gpx"))
+                        foreach (string file in Directory.GetFiles(m_InputToUnitPath + "\\SavedTrails", "*.gpx"))
                         {
-                            file = f1;
                             if (htFiles.ContainsKey(Path.GetFileName(file))) { continue; }
                             htFiles.Add(Path.GetFileName(file), file); alKeys.Add(Path.GetFileName(file));
                         }
@@ -197,9 +194,8 @@ namespace ixlera
                 {
                     if (this.DeviceID == "")
                     {
-                        foreach (string f1 in Directory.GetFiles(m_InputToUnitPath, "*.gpx"))
+                        foreach (string file in Directory.GetFiles(m_InputToUnitPath, "*.gpx"))
                         {
-                            file = f1;
                             if (htFiles.ContainsKey(Path.GetFileName(file))) { continue; }
                             htFiles.Add(Path.GetFileName(file), file); alKeys.Add(Path.GetFileName(file));
                         }
@@ -213,9 +209,8 @@ namespace ixlera
 
                         if (Directory.Exists(m_InputToUnitPath + "\\archive"))
                         {
-                            foreach (string f1 in Directory.GetFiles(m_InputToUnitPath + "\\archive", "*.gpx"))
+                            foreach (string file in Directory.GetFiles(m_InputToUnitPath + "\\archive", "*.gpx"))
                             {
-                                file = f1;
                                 if (htFiles.ContainsKey(Path.GetFileName(file))) { continue; }
                                 htFiles.Add(Path.GetFileName(file), file); alKeys.Add(Path.GetFileName(file));
                             }
@@ -228,9 +223,9 @@ namespace ixlera
                         // PortableDeviceFile objects, which the download below casts to.
                         htFiles = m_PortableDevice.File_GetFileNames("Internal Storage/" + this.m_InputToUnitPath, "gpx");
                         Hashtable htOutputFiles = m_PortableDevice.File_GetFileNames("Internal Storage/" + this.m_OutputFromUnitFile, "gpx");
-                        foreach (string f1 in htOutputFiles.Keys)
+                        foreach (string name in htOutputFiles.Keys)
                         {
-                            if (!htFiles.ContainsKey(f1)) htFiles.Add(f1, htOutputFiles[f1]);
+                            if (!htFiles.ContainsKey(name)) htFiles.Add(name, htOutputFiles[name]);
                         }
                         
                         foreach (string key in htFiles.Keys) alKeys.Add(key);
