@@ -407,7 +407,7 @@ namespace ixlera
 
             {
 
-                Project.currentGPS.CurrentLocation.NMEA_Read(outLine.Data.ToString());
+                Project.currentGPS.CurrentLocation.NMEA_Read(outLine.Data);
 
             }
 

@@ -141,7 +141,7 @@ namespace ixlera
 				}
 
 				//Need to check file delimiter if CSV
-				if (toDatabase == true || Project.m_fileTypes.DefaultDelimiter().ToString() == "")
+				if (toDatabase == true || Project.m_fileTypes.DefaultDelimiter() == "")
 				{
 					// GPX targets skip layer creation here, so m_Layer stays null for them unless
 					// it was already set.

@@ -702,7 +702,7 @@ namespace ixlera
                 // the last one counts.
                 for (int k = 0; k < strLineArray.Count(); k++)
                 {
-                    if (strLineArray[k].ToString().ToLower() == "type")
+                    if (strLineArray[k].ToLower() == "type")
                     {
                         iType = k;
                     }
@@ -720,7 +720,7 @@ namespace ixlera
                 strRecordArray = strReturn.Split(Convert.ToChar(strDelimitor));
 
                 // Figure out which table to insert it into (waypoint, track, route, or real-time)
-                switch (strRecordArray[iType].ToString().ToLower())
+                switch (strRecordArray[iType].ToLower())
                 {
                     case ("track"):
                         dgvSonar = dgvTracks;
@@ -891,7 +891,7 @@ namespace ixlera
                 // Defaults to column 0, and the last "type" header wins.
                 for (int k = 0; k < strLineArray.Count(); k++)
                 {
-                    if (strLineArray[k].ToString().ToLower() == "type")
+                    if (strLineArray[k].ToLower() == "type")
                     {
                         iType = k;
                     }
@@ -908,7 +908,7 @@ namespace ixlera
                 strRecordArray = strReturn.Split(Convert.ToChar(strDelimitor));
 
                 // Figure out which table to insert it into (waypoint, track, route, or real-time)
-                switch (strRecordArray[iType].ToString().ToLower())
+                switch (strRecordArray[iType].ToLower())
                 {
                     case ("track"):
                         dgvSonar = dgvTracks;
@@ -1064,7 +1064,7 @@ namespace ixlera
                         }
                         // Cells are read by the column's own index, so each value stands under
                         // its header.
-                        rVal += myRow.Cells[selColumn.Index].Value + delimiter.ToString();
+                        rVal += myRow.Cells[selColumn.Index].Value + delimiter;
                     }
 
                     // Trim the last comma off...
