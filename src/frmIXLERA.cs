@@ -373,8 +373,7 @@ namespace ixlera
                     m_gpsBC.Execute(strUpload, int.MaxValue, false);
 
                     // See results.
-                    string strResult = m_gpsBC.ResultString;
-                    tbxReceive.Text = strResult;
+                    tbxReceive.Text = m_gpsBC.ResultString;
                 }
             }
             catch(Exception e)
@@ -448,8 +447,7 @@ namespace ixlera
                     m_gpsBC.Execute(strDownload, int.MaxValue, false);
 
                     // See results.
-                    string strResult = m_gpsBC.ResultString;
-                    tbxReceive.Text = strResult;
+                    tbxReceive.Text = m_gpsBC.ResultString;
 
                     // GPSBabel produces a single file, so the load loop below runs once on this
                     // branch.
@@ -532,8 +530,6 @@ namespace ixlera
         /// </summary>
         public bool GPS_StartRealTime()
         {
-            ArrayList alArgs = new System.Collections.ArrayList();
-
             try
             {
                 tbxSend.Text = "";
