@@ -213,8 +213,8 @@ namespace ixlera
                             // while every other property is shown through its Value.
                             if (prop.Name == "GPSLatitude" || prop.Name == "GPSLongitude")
                             {
-                                GPSLatitudeLongitude lat = prop as GPSLatitudeLongitude;
-                                info += prop.Name + " -- " + lat.ToString() + Environment.NewLine;
+                                GPSLatitudeLongitude coordinate = prop as GPSLatitudeLongitude;
+                                info += prop.Name + " -- " + coordinate.ToString() + Environment.NewLine;
                             }
                             else
                                 info += prop.Name + " -- " + prop.Value.ToString() + Environment.NewLine;
@@ -292,10 +292,10 @@ namespace ixlera
 
                             //http://en.wikipedia.org/wiki/Geographic_coordinate_conversion#Latitude_and_longitude
 
-                            double M = (double)lon.Minutes.Numerator / (double)lon.Minutes.Denominator / 60;
-                            double S = (double)lon.Seconds.Numerator / (double)lon.Seconds.Denominator / 3600;
+                            double M = (double)lon.Minutes.Numerator / lon.Minutes.Denominator / 60;
+                            double S = (double)lon.Seconds.Numerator / lon.Seconds.Denominator / 3600;
 
-                            double longitude = (double)lon.Degrees.Numerator / (double)lon.Degrees.Denominator + M + S;
+                            double longitude = (double)lon.Degrees.Numerator / lon.Degrees.Denominator + M + S;
 
                             if (f.Properties.ContainsKey(ExifTag.GPSLongitudeRef))
                             {
@@ -310,10 +310,10 @@ namespace ixlera
                         {
                             GPSLatitudeLongitude lat = f.Properties[ExifTag.GPSLatitude] as GPSLatitudeLongitude;
 
-                            double M = (double)lat.Minutes.Numerator/ (double)lat.Minutes.Denominator / 60;
-                            double S = (double)lat.Seconds.Numerator / (double)lat.Seconds.Denominator / 3600;
+                            double M = (double)lat.Minutes.Numerator / lat.Minutes.Denominator / 60;
+                            double S = (double)lat.Seconds.Numerator / lat.Seconds.Denominator / 3600;
 
-                            double latitude = (double)lat.Degrees.Numerator / (double)lat.Degrees.Denominator + M + S;
+                            double latitude = (double)lat.Degrees.Numerator / lat.Degrees.Denominator + M + S;
 
                             if (f.Properties.ContainsKey(ExifTag.GPSLatitudeRef))
                             {
@@ -334,13 +334,13 @@ namespace ixlera
                         if (f.Properties.ContainsKey(ExifTag.GPSAltitude))
                         {
                             UFraction32 alt = (UFraction32)f.Properties[ExifTag.GPSAltitude].Value;
-                            Project.m_dgvWaypoints["altitude", newrow].Value = (double)alt.Numerator / (double)alt.Denominator;
+                            Project.m_dgvWaypoints["altitude", newrow].Value = (double)alt.Numerator / alt.Denominator;
                         }
 
                         if (f.Properties.ContainsKey(ExifTag.GPSImgDirection))
                         {
-                            UFraction32 alt = (UFraction32)f.Properties[ExifTag.GPSImgDirection].Value;
-                            Project.m_dgvWaypoints["dir", newrow].Value = (double)alt.Numerator / (double)alt.Denominator;
+                            UFraction32 direction = (UFraction32)f.Properties[ExifTag.GPSImgDirection].Value;
+                            Project.m_dgvWaypoints["dir", newrow].Value = (double)direction.Numerator / direction.Denominator;
                         }
 
                         if (f.Properties.ContainsKey(ExifTag.GPSDOP))
@@ -546,23 +546,16 @@ namespace ixlera
 
                 double seconds = Math.Round(tempcoord);
 
-                UFraction32 u1 = new UFraction32((uint)degrees);
-                UFraction32 u2 = new UFraction32((uint)minutes);
-                UFraction32 u3 = new UFraction32((uint)seconds);
+                UFraction32[] ufractarr = { new UFraction32((uint)degrees), new UFraction32((uint)minutes), new UFraction32((uint)seconds) };
 
-                UFraction32[] ufractarr = { u1, u2, u3 };
-
-                GPSLatitudeLongitude glon;
                 if (coordtype == CoordinateType.latitude)
                 {
-                    glon = new GPSLatitudeLongitude(ExifTag.GPSLatitude, ufractarr);
-                    ls.Add(glon);
+                    ls.Add(new GPSLatitudeLongitude(ExifTag.GPSLatitude, ufractarr));
                     ls.Add(latitudeRef);
                 }
                 else
                 { 
-                    glon = new GPSLatitudeLongitude(ExifTag.GPSLongitude, ufractarr);
-                    ls.Add(glon);
+                    ls.Add(new GPSLatitudeLongitude(ExifTag.GPSLongitude, ufractarr));
                     ls.Add(longitudeRef);
                 }
 
