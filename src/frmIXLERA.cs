@@ -1101,7 +1101,6 @@ namespace ixlera
         private TabPage recentTab;
         private string img1 = "", img2 = "", img3 = "";
         private Form m_waitForm;
-        private int m_waitStarted;
         private RealTimeLayer m_realTimeLayer;
         private GType m_recordType;
         private frmImageLinking m_imageLinking;
@@ -1281,7 +1280,6 @@ namespace ixlera
         /// <summary>The "please wait" window, run on its own thread until WaitForm_Stop.</summary>
         private void WaitForm_Start()
         {
-            lock (this) m_waitStarted++;
             Thread.CurrentThread.IsBackground = true;
             Form form = new Form();
             form.Text = "Please Wait...";
@@ -1304,12 +1302,10 @@ namespace ixlera
             }
             form.Load += delegate
             {
-                // A stop that came before the window loaded closes it at once.
-                lock (this)
-                {
-                    if (m_waitStarted == 0) form.BeginInvoke(new MethodInvoker(form.Close));
-                    else m_waitForm = form;
-                }
+                lock (this) m_waitForm = form;
+                // The work runs on the main window's thread, which takes a queued call only once it
+                // is done: this one closes the window also when WaitForm_Stop came before the load.
+                BeginInvoke(new MethodInvoker(WaitForm_Stop));
             };
             Application.Run(form);
         }
@@ -1320,8 +1316,6 @@ namespace ixlera
             Form form = null;
             lock (this)
             {
-                if (m_waitStarted == 0) return;
-                m_waitStarted--;
                 form = m_waitForm;
                 m_waitForm = null;
             }
