@@ -1100,7 +1100,7 @@ namespace ixlera
         private clsGpsBabel m_gpsBC = new clsGpsBabel();
         private TabPage recentTab;
         private string img1 = "", img2 = "", img3 = "";
-        private Form m_waitForm;
+        private volatile bool m_waitDone;
         private RealTimeLayer m_realTimeLayer;
         private GType m_recordType;
         private frmImageLinking m_imageLinking;
@@ -1281,6 +1281,7 @@ namespace ixlera
         private void WaitForm_Start()
         {
             Thread.CurrentThread.IsBackground = true;
+            m_waitDone = false;
             Form form = new Form();
             form.Text = "Please Wait...";
             form.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -1300,29 +1301,34 @@ namespace ixlera
                 form.Controls.Add(pbx);
                 left += 72;
             }
-            form.Load += delegate
+            // The window closes itself on its own timer: Mono's Windows Forms does not always wake a
+            // thread for a call queued to it from another.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate { if (m_waitDone) form.Close(); };
+            form.Shown += delegate
             {
-                lock (this) m_waitForm = form;
                 // The work runs on the main window's thread, which takes a queued call only once it
-                // is done: this one closes the window also when WaitForm_Stop came before the load.
+                // is done: this one ends the window also when WaitForm_Stop came before it started.
                 BeginInvoke(new MethodInvoker(WaitForm_Stop));
+                timer.Start();
             };
-            Application.Run(form);
+            try
+            {
+                Application.Run(form);
+            }
+            catch (Exception e)
+            {
+                // Mono's Windows Forms is not safe while two threads handle window events.
+                Project.LogFile_Write(e.Source + " - " + e.Message + " - " + MethodBase.GetCurrentMethod().Name, true, "", true);
+            }
+            timer.Dispose();
         }
 
         /// <summary>Closes the "please wait" window; harmless when none was started.</summary>
         private void WaitForm_Stop()
         {
-            Form form = null;
-            lock (this)
-            {
-                form = m_waitForm;
-                m_waitForm = null;
-            }
-            if (form != null)
-            {
-                form.BeginInvoke(new MethodInvoker(form.Close));
-            }
+            m_waitDone = true;
         }
 
         /// <summary>
