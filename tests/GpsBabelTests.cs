@@ -64,7 +64,7 @@ namespace ixlera.Tests
                 Assert.All(rows, r => Assert.Equal("rtimewpt", r["type"]));
                 Assert.Equal(45.0, double.Parse(rows[1]["lat"]), 2);
                 Assert.Equal(-93.5, double.Parse(rows[1]["long"]), 2);
-                Assert.InRange(double.Parse(rows[1]["x_proj"]), 460200, 461000);
+                Assert.InRange(double.Parse(rows[1]["x_proj"]), 460500, 460700);
                 Assert.True(double.Parse(rows[1]["altitude"]) > 250);
                 Assert.Equal(DateTime.UtcNow.ToLocalTime().Date, DateTime.Parse(rows[1]["ltime"]).Date);
                 Assert.NotEqual(rows[1]["lat"], rows[2]["lat"]);
