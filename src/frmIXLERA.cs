@@ -1101,6 +1101,7 @@ namespace ixlera
         private TabPage recentTab;
         private string img1 = "", img2 = "", img3 = "";
         private volatile bool m_waitDone;
+        private volatile Thread m_waitThread;
         private RealTimeLayer m_realTimeLayer;
         private GType m_recordType;
         private frmImageLinking m_imageLinking;
@@ -1281,6 +1282,7 @@ namespace ixlera
         private void WaitForm_Start()
         {
             Thread.CurrentThread.IsBackground = true;
+            m_waitThread = Thread.CurrentThread;
             m_waitDone = false;
             Form form = new Form();
             form.Text = "Please Wait...";
@@ -1325,10 +1327,18 @@ namespace ixlera
             timer.Dispose();
         }
 
-        /// <summary>Closes the "please wait" window; harmless when none was started.</summary>
+        /// <summary>
+        /// Closes the "please wait" window and waits for its thread to end, so that no two threads
+        /// handle window events at once; harmless when none was started.
+        /// </summary>
         private void WaitForm_Stop()
         {
             m_waitDone = true;
+            Thread waitThread = m_waitThread;
+            if (waitThread != null)
+            {
+                waitThread.Join(5000);
+            }
         }
 
         /// <summary>

@@ -155,6 +155,9 @@ namespace ixlera.Tests
 
         public void Dispose()
         {
+            // The "please wait" window runs on its own thread and closes itself once its job is done;
+            // disposing it from this thread would leave that thread running.
+            Until(() => !Application.OpenForms.Cast<Form>().Any(f => f.Text == "Please Wait..."));
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
             Project.m_frmIXLERA = null;
             try { Directory.Delete(Folder, true); } catch { }
